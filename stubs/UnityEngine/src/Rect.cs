@@ -1,0 +1,20 @@
+// stand-in for the Unity engine: 2d rectangle
+namespace UnityEngine {
+
+    /// <summary>
+    /// rectangle by position and size
+    /// </summary>
+    public struct Rect {
+        public Rect(float x, float y, float width, float height) {
+            this.x = x;
+            this.y = y;
+            this.width = width;
+            this.height = height;
+        }
+
+        public float x { get; set; }
+        public float y { get; set; }
+        public float width { get; set; }
+        public float height { get; set; }
+    }
+}

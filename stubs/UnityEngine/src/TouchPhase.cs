@@ -1,0 +1,14 @@
+// stand-in for the Unity engine: phase of a touch
+namespace UnityEngine {
+
+    /// <summary>
+    /// phase of a touch
+    /// </summary>
+    public enum TouchPhase {
+        Began,
+        Moved,
+        Stationary,
+        Ended,
+        Canceled
+    }
+}

@@ -1,0 +1,17 @@
+// stand-in for the Unity engine: ui button
+using UnityEngine.Events;
+
+namespace UnityEngine.UI {
+
+    /// <summary>
+    /// ui button; a click invokes onClick
+    /// </summary>
+    [RequireComponent(typeof(RectTransform))]
+    public class Button : MonoBehaviour {
+
+        public class ButtonClickedEvent : UnityEvent {
+        }
+
+        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+    }
+}

@@ -1,0 +1,17 @@
+// stand-in for the Unity engine: ui dropdown
+using UnityEngine.Events;
+
+namespace UnityEngine.UI {
+
+    /// <summary>
+    /// ui dropdown; a selection invokes onValueChanged with its index
+    /// </summary>
+    [RequireComponent(typeof(RectTransform))]
+    public class Dropdown : MonoBehaviour {
+
+        public class DropdownEvent : UnityEvent<int> {
+        }
+
+        public DropdownEvent onValueChanged { get; set; } = new DropdownEvent();
+    }
+}
