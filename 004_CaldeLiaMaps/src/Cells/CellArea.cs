@@ -25,7 +25,7 @@ namespace CaldeLia.Maps.Cells {
         /// creates a new instance of the <see cref="CellArea"/> class
         /// </summary>
         /// <param name="code">code describing the area</param>
-        public CellArea(byte[] code) {
+        public CellArea(byte[] code = null) {
             // The code array is stored as given and used by GetDistance to compare areas.
             Code = code;
         }

@@ -33,11 +33,11 @@ namespace CaldeLia.Maps.Cells.Cave {
 				CellArea area = new CellArea(null);
 				Math.Vector2i origin = fields.First();
 				analyser.Fill(map, origin.X, origin.Y, (x, y) => !map[x, y],
-				              (x, y) => {},
 				              (x, y) => {
 					area.AddCell(x, y);
 					fields.Remove(new Math.Vector2i(x, y));
-				});
+				},
+				              (x, y) => {});
 				sections.Add(area);
 			}
 

@@ -10,7 +10,17 @@ namespace CaldeLia.Maps.Cells.City {
 
         /// <inheritdoc />
         protected override IEnumerable<string> SerializeCell(CityCell cell) {
-            throw new NotImplementedException();
+            // Mirrors DeserializeCell: the kind letter first, a building adds levels and door.
+            switch(cell) {
+                case PavementCell _:
+                    return new[] { "P" };
+                case RoadCell _:
+                    return new[] { "R" };
+                case BuildingCell building:
+                    return new[] { "B", building.Levels.ToString(), building.HasDoor.ToString() };
+                default:
+                    throw new NotImplementedException();
+            }
         }
 
         /// <inheritdoc />

@@ -12,7 +12,6 @@ using CaldeLia.Maps.Classification;
 using CaldeLia.Maps.Classification.Dungeon;
 using CaldeLia.Maps.Entities;
 using System.Linq;
-using CaldeLia.Maps.Entities.Dungeon;
 
 namespace CaldeLia.Maps.Generators.Dungeon {
 

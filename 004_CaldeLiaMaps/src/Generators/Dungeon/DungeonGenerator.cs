@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using CaldeLia.Core.ComponentModel;
@@ -148,7 +149,7 @@ namespace CaldeLia.Maps.Generators.Dungeon {
 				foreach(Vector2i walllocation in wallcells) {
 					if(continuationlocations.Any(c => c.Location == walllocation)) continue;
 
-					Direction2 direction = nullclassifier.Classify(map, walllocation.X, walllocation.Y);
+					Direction2 direction = nullclassifier.Classify(map, walllocation.X, walllocation.Y, false);
 					// Zero means no free neighbour, so the wall cannot open into a new room.
 					if(direction == 0) // not surrounded by free walls
 						continue;

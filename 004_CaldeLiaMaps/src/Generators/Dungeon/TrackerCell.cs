@@ -1,0 +1,23 @@
+using CaldeLia.Math;
+
+namespace CaldeLia.Maps.Generators.Dungeon {
+
+	/// <summary>
+	/// a location with a heading, tracked while generating
+	/// </summary>
+	public class TrackerCell {
+
+		/// <summary>
+		/// creates a tracker cell
+		/// </summary>
+		public TrackerCell(int x, int y, Direction2 direction) {
+			X = x;
+			Y = y;
+			Direction = direction;
+		}
+
+		public int X { get; set; }
+		public int Y { get; set; }
+		public Direction2 Direction { get; set; }
+	}
+}

@@ -1,0 +1,31 @@
+namespace CaldeLia.Math.Geometry {
+
+	/// <summary>
+	/// position of a shape and the faces it gets
+	/// </summary>
+	public class ShapeModifier {
+
+		/// <summary>
+		/// creates a modifier
+		/// </summary>
+		/// <param name="x">x of the shape's center</param>
+		/// <param name="y">y of the shape's center</param>
+		/// <param name="z">z of the shape's center</param>
+		/// <param name="faces">faces to build</param>
+		public ShapeModifier(float x, float y, float z, Direction3 faces) {
+			X = x;
+			Y = y;
+			Z = z;
+			Faces = faces;
+		}
+
+		public float X { get; }
+		public float Y { get; }
+		public float Z { get; }
+
+		/// <summary>
+		/// faces to build
+		/// </summary>
+		public Direction3 Faces { get; }
+	}
+}
