@@ -3,7 +3,8 @@ using Assets.Scripts;
 using CaldeLia.Core.ComponentModel;
 using CaldeLia.Maps;
 using CaldeLia.ShiftAltG.Data.Service;
-using CaldeLia.Unity.Core;
+using CaldeLia.Unity;
+using CaldeLia.Core.Logs;
 using System;
 using System.Linq;
 using System.Threading;
@@ -40,7 +41,7 @@ public class GameLogic : MonoBehaviour {
     Vector3 gravity;
     int neededCoins = 0;
     ExitBehavior exit = null;
-    readonly ShiftAltGServiceClient serviceclient = new ShiftAltGServiceClient("http://scores.example/");
+    readonly ShiftAltGServiceClient serviceclient = new ShiftAltGServiceClient(Environment.GetEnvironmentVariable("CAVE_SCORE_SERVICE") ?? "http://scores.example/");
     int version = 1;
     string name = string.Empty;
 
@@ -84,6 +85,9 @@ public class GameLogic : MonoBehaviour {
     }
 
     void Initialize() {
+        // Removing first keeps the handler registered once, also after a scene reload.
+        Logger.Message -= UnityLogger.Log;
+        Logger.Message += UnityLogger.Log;
         QualitySettings.antiAliasing = 0;
         QualitySettings.SetQualityLevel(0, true);
         // A timeout of -1 keeps the screen from sleeping while the game runs.

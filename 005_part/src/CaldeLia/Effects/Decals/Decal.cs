@@ -1,0 +1,8 @@
+namespace CaldeLia.Effects.Decals {
+
+    /// <summary>
+    /// decal placed on meshes
+    /// </summary>
+    public class Decal {
+    }
+}
