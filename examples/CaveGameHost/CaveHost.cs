@@ -4,6 +4,7 @@ using System;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -17,13 +18,24 @@ namespace CaveGameHost {
         Touch[] fingers = new Touch[0];
 
         /// <summary>
+        /// whether frames keep to real time, as the engine's do; tests run them at once
+        /// </summary>
+        public bool RealTime { get; set; }
+
+        void Step() {
+            Engine.Frame(frame);
+            if (RealTime)
+                Thread.Sleep((int)(frame * 1000));
+        }
+
+        /// <summary>
         /// registers the game's resources and loads the scene "cave"
         /// </summary>
         public void Start() {
             Engine.Reset();
             CaveScene.Register();
             SceneManager.LoadScene("cave");
-            Engine.Frame(frame);
+            Step();
         }
 
         /// <summary>
@@ -31,7 +43,7 @@ namespace CaveGameHost {
         /// </summary>
         public void Wait(float seconds) {
             for (int i = 0; i < Math.Max(1, (int)Math.Round(seconds / frame)) && !Engine.HasQuit; ++i)
-                Engine.Frame(frame);
+                Step();
         }
 
         /// <summary>
@@ -71,12 +83,12 @@ namespace CaveGameHost {
                     return true;
                 case "scroll":
                     Input.mouseScrollDelta = new Vector2(0f, Number(words[1]));
-                    Engine.Frame(frame);
+                    Step();
                     Input.mouseScrollDelta = Vector2.zero;
                     return true;
                 case "click":
                     Input.SetMouseButton(0, true);
-                    Engine.Frame(frame);
+                    Step();
                     Input.SetMouseButton(0, false);
                     return true;
                 case "contact":
@@ -95,7 +107,7 @@ namespace CaveGameHost {
                     Console.WriteLine("unknown command: " + line);
                     return false;
             }
-            Engine.Frame(frame);
+            Step();
             return true;
         }
 
@@ -110,7 +122,7 @@ namespace CaveGameHost {
         /// calls a method of the object's behaviours as a scene button or field does, the text turned
         /// into the type the method takes
         /// </summary>
-        static void Send(GameObject target, string method, string text) {
+        void Send(GameObject target, string method, string text) {
             object argument = text;
             foreach (MonoBehaviour behaviour in target.GetComponentsInChildren<MonoBehaviour>(true).Where(b => b.gameObject == target)) {
                 MethodInfo info = behaviour.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
@@ -133,7 +145,7 @@ namespace CaveGameHost {
                 fingers = points.Select((p, i) => new Touch { position = p, phase = i < fingers.Length ? TouchPhase.Moved : TouchPhase.Began }).ToArray();
                 Input.touches = fingers;
             }
-            Engine.Frame(frame);
+            Step();
             Input.touches = fingers;
         }
 
@@ -144,7 +156,7 @@ namespace CaveGameHost {
         /// <summary>
         /// the hero's head touches the nearest object with the tag, as a body part's trigger does
         /// </summary>
-        static void Contact(string tag) {
+        void Contact(string tag) {
             Transform head = Hero().transform.Find(CaveScene.HeadPath);
             Collider other = Locate("/game/cave").GetComponentsInChildren<Collider>().Where(c => c.tag == tag)
                 .OrderBy(c => (c.transform.position - head.position).sqrMagnitude).FirstOrDefault();
@@ -164,7 +176,7 @@ namespace CaveGameHost {
                 body.velocity = new Vector3(0f, -speed, 0f);
             Collider walls = Locate("/game/cave/meshes/walls").GetComponent<Collider>();
             head.gameObject.SendMessage("OnCollisionEnter", new Collision(walls, new Vector3(0f, speed * head.GetComponent<Rigidbody>().mass, 0f)));
-            Engine.Frame(frame);
+            Step();
             foreach (Rigidbody body in bodies)
                 body.velocity = Vector3.zero;
         }

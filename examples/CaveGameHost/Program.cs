@@ -9,7 +9,7 @@ namespace CaveGameHost {
     public static class Program {
 
         public static void Main() {
-            CaveHost host = new CaveHost();
+            CaveHost host = new CaveHost { RealTime = true };
             host.Start();
             string line;
             while (!Engine.HasQuit && (line = Console.ReadLine()) != null)
