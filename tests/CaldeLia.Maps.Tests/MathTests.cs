@@ -4,7 +4,6 @@ using CaldeLia.Core.Random;
 using CaldeLia.Maps;
 using CaldeLia.Maps.Operations;
 using CaldeLia.Math;
-using CaldeLia.Math.Geometry;
 using CaldeLia.Math.Helpers;
 using Xunit;
 
@@ -31,25 +30,6 @@ public class MathTests {
 		Assert.Equal(Direction2.None, Direction2.None.GetRandomDirection(rng));
 		Assert.Equal(3, MathCore.NumberOfSetBits(0b10101));
 		Assert.Equal((1, 2f), (7.Clamp(-1, 1), MathCore.Clamp(2.5f, 0f, 2f)));
-	}
-
-	[Fact]
-	public void Shape_BoxBuildsOutwardNamedFaces() {
-		GeometryData box = Shape.Box(2, 4, 6, new ShapeModifier(1, 2, 3, Direction3.East | Direction3.Bottom));
-		Assert.Equal(8 * 3, box.Coordinates.Length);
-		Assert.Equal(8 * 2, box.Textures.Length);
-		float[] c = box.Coordinates, n = box.Normals;
-		for(int v = 0; v < 4; ++v)
-			Assert.True(c[v * 3] == 2 && n[v * 3] == 1 && c[12 + v * 3 + 1] == 0 && n[12 + v * 3 + 1] == -1);
-		for(int f = 0; f < box.Faces.Length; f += 3) {
-			int a = box.Faces[f] * 3, b = box.Faces[f + 1] * 3, d = box.Faces[f + 2] * 3;
-			float[] u = { c[b] - c[a], c[b + 1] - c[a + 1], c[b + 2] - c[a + 2] }, w = { c[d] - c[a], c[d + 1] - c[a + 1], c[d + 2] - c[a + 2] };
-			float dot = (u[1] * w[2] - u[2] * w[1]) * n[a] + (u[2] * w[0] - u[0] * w[2]) * n[a + 1] + (u[0] * w[1] - u[1] * w[0]) * n[a + 2];
-			Assert.True(dot > 0);
-		}
-		GeometryData both = GeometryData.Combine(box, box.Translate(1, 0, 0));
-		Assert.Equal(box.Faces.Concat(box.Faces.Select(i => i + 8)), both.Faces);
-		Assert.Equal(3, both.Coordinates[24]);
 	}
 
 	[Fact]

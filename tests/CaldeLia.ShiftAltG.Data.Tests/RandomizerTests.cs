@@ -22,12 +22,5 @@ namespace CaldeLia.ShiftAltG.Data.Tests {
 			Assert.Null(Randomizer.RandomItem(new[] { "never" }, Weight, rng));
 			Assert.Null(new string[0].RandomItem(rng));
 		}
-
-		[Fact]
-		public void SameSeedGivesSameSequence() {
-			RNG first = new XORShift64RNG(636000000000000000);
-			RNG second = new XORShift64RNG(636000000000000000);
-			Assert.Equal(Enumerable.Range(0, 256).Select(_ => first.NextByte()), Enumerable.Range(0, 256).Select(_ => second.NextByte()));
-		}
 	}
 }

@@ -11,7 +11,8 @@ namespace CaldeLia.Maps.Entities {
 		/// the collision type of an <see cref="IColliderEntity"/>, else none
 		/// </summary>
 		public CellCollisionType DetermineCollisionType() {
-			return this is IColliderEntity collider ? collider.CollisionType : CellCollisionType.None;
+			IColliderEntity collider = this as IColliderEntity;
+			return collider != null ? collider.CollisionType : CellCollisionType.None;
 		}
 	}
 }

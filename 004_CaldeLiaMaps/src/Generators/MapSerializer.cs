@@ -22,20 +22,22 @@ namespace CaldeLia.Maps.Generators {
 
 		/// <inheritdoc />
 		public Map<T> Load(Stream stream) {
-			using StreamReader reader = new StreamReader(stream, leaveOpen: true);
-			int[] size = reader.ReadLine().Split(',').Select(int.Parse).ToArray();
-			Map<T> map = new Map<T>(size[0], size[1]);
-			foreach(Vector2i cell in map.Cells())
-				map[cell.X, cell.Y] = DeserializeCell(reader.ReadLine().Split(','));
-			return map;
+			using(StreamReader reader = new StreamReader(stream, leaveOpen: true)) {
+				int[] size = reader.ReadLine().Split(',').Select(int.Parse).ToArray();
+				Map<T> map = new Map<T>(size[0], size[1]);
+				foreach(Vector2i cell in map.Cells())
+					map[cell.X, cell.Y] = DeserializeCell(reader.ReadLine().Split(','));
+				return map;
+			}
 		}
 
 		/// <inheritdoc />
 		public void Save(Map<T> map, Stream stream) {
-			using StreamWriter writer = new StreamWriter(stream, leaveOpen: true);
-			writer.WriteLine($"{map.Width},{map.Height}");
-			foreach(Vector2i cell in map.Cells())
-				writer.WriteLine(string.Join(",", SerializeCell(map[cell.X, cell.Y])));
+			using(StreamWriter writer = new StreamWriter(stream, leaveOpen: true)) {
+				writer.WriteLine($"{map.Width},{map.Height}");
+				foreach(Vector2i cell in map.Cells())
+					writer.WriteLine(string.Join(",", SerializeCell(map[cell.X, cell.Y])));
+			}
 		}
 	}
 }

@@ -11,7 +11,7 @@ namespace UnityEngine {
 
         public Transform transform => owner.transform;
 
-        public string tag { get => owner.tag; set => owner.tag = value; }
+        public string tag => owner.tag;
 
         public override string name { get => owner.name; set => owner.name = value; }
 

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine {
 
@@ -53,12 +52,9 @@ namespace UnityEngine {
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
         /// <summary>
-        /// adds a component (with the ones it requires); a transform type replaces the transform
+        /// adds a component; a transform type replaces the transform
         /// </summary>
         public Component AddComponent(Type type) {
-            foreach(RequireComponent required in type.GetCustomAttributes<RequireComponent>(true))
-                if(!components.Any(required.type.IsInstanceOfType))
-                    AddComponent(required.type);
             if(typeof(Transform).IsAssignableFrom(type)) {
                 if(!type.IsInstanceOfType(transform)) {
                     transform = (Transform)Activator.CreateInstance(type);

@@ -5,10 +5,6 @@ namespace UnityEngine {
     /// holds the mesh of a game object
     /// </summary>
     public class MeshFilter : Component {
-        Mesh shared;
-
-        public Mesh mesh { get => shared; set => shared = value; }
-
-        public Mesh sharedMesh { get => shared; set => shared = value; }
+        public Mesh mesh { get; set; }
     }
 }

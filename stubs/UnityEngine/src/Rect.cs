@@ -2,19 +2,13 @@
 namespace UnityEngine {
 
     /// <summary>
-    /// rectangle by position and size
+    /// rectangle by position and size; only its width is kept
     /// </summary>
     public struct Rect {
         public Rect(float x, float y, float width, float height) {
-            this.x = x;
-            this.y = y;
             this.width = width;
-            this.height = height;
         }
 
-        public float x { get; set; }
-        public float y { get; set; }
-        public float width { get; set; }
-        public float height { get; set; }
+        public float width { get; }
     }
 }

@@ -4,7 +4,7 @@ using CaldeLia.Maps.Generators;
 
 namespace CaldeLia.Maps.Cells.City {
     /// <summary>
-    /// Reads cells from string parameters where the first entry selects the kind.
+    /// Reads and writes cells as string parameters where the first entry selects the kind.
     /// </summary>
     public class CitySerializer : MapSerializer<CityCell> {
 

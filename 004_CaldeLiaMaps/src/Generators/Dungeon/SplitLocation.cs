@@ -18,7 +18,14 @@ namespace CaldeLia.Maps.Generators.Dungeon {
 			this.left = left;
 		}
 
+		/// <summary>
+		/// x of the cell
+		/// </summary>
 		public int X { get; }
+
+		/// <summary>
+		/// y of the cell
+		/// </summary>
 		public int Y { get; }
 
 		/// <summary>

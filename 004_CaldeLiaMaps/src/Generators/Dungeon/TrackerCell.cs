@@ -16,8 +16,19 @@ namespace CaldeLia.Maps.Generators.Dungeon {
 			Direction = direction;
 		}
 
+		/// <summary>
+		/// x of the location
+		/// </summary>
 		public int X { get; set; }
+
+		/// <summary>
+		/// y of the location
+		/// </summary>
 		public int Y { get; set; }
+
+		/// <summary>
+		/// heading at the location
+		/// </summary>
 		public Direction2 Direction { get; set; }
 	}
 }

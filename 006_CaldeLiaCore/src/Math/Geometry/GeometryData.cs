@@ -18,9 +18,24 @@ namespace CaldeLia.Math.Geometry {
 			Faces = faces;
 		}
 
+		/// <summary>
+		/// vertex positions, three values a vertex
+		/// </summary>
 		public float[] Coordinates { get; }
+
+		/// <summary>
+		/// texture coordinates, two values a vertex
+		/// </summary>
 		public float[] Textures { get; }
+
+		/// <summary>
+		/// vertex normals, three values a vertex
+		/// </summary>
 		public float[] Normals { get; }
+
+		/// <summary>
+		/// vertex indices, three a triangle
+		/// </summary>
 		public int[] Faces { get; }
 
 		/// <summary>

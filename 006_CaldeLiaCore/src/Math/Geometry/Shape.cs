@@ -8,12 +8,19 @@ namespace CaldeLia.Math.Geometry {
 	public static class Shape {
 
 		/// <summary>
-		/// for each face: its flag, the axis of its normal, the normal's sign and the two axes along the face (u x v is the normal)
+		/// flag of each face
 		/// </summary>
-		static readonly (Direction3 face, int axis, int sign, int u, int v)[] faces = {
-			(Direction3.East, 0, 1, 1, 2), (Direction3.West, 0, -1, 2, 1),
-			(Direction3.Top, 1, 1, 2, 0), (Direction3.Bottom, 1, -1, 0, 2),
-			(Direction3.North, 2, 1, 0, 1), (Direction3.South, 2, -1, 1, 0)
+		static readonly Direction3[] faces = {
+			Direction3.East, Direction3.West, Direction3.Top, Direction3.Bottom, Direction3.North, Direction3.South
+		};
+
+		/// <summary>
+		/// for each face: the axis of its normal, the normal's sign and the two axes along the face (u x v is the normal)
+		/// </summary>
+		static readonly int[][] faceaxes = {
+			new[] { 0, 1, 1, 2 }, new[] { 0, -1, 2, 1 },
+			new[] { 1, 1, 2, 0 }, new[] { 1, -1, 0, 2 },
+			new[] { 2, 1, 0, 1 }, new[] { 2, -1, 1, 0 }
 		};
 
 		/// <summary>
@@ -23,18 +30,19 @@ namespace CaldeLia.Math.Geometry {
 			float[] half = { width * 0.5f, height * 0.5f, depth * 0.5f };
 			List<float> coordinates = new List<float>(), textures = new List<float>(), normals = new List<float>();
 			List<int> indices = new List<int>();
-			foreach(var face in faces) {
-				if((modifier.Faces & face.face) == 0)
+			for(int face = 0; face < faces.Length; ++face) {
+				if((modifier.Faces & faces[face]) == 0)
 					continue;
+				int axis = faceaxes[face][0], sign = faceaxes[face][1], u = faceaxes[face][2], v = faceaxes[face][3];
 				int start = coordinates.Count / 3;
 				// corners run (-u,-v), (+u,-v), (+u,+v), (-u,+v)
 				for(int corner = 0; corner < 4; ++corner) {
 					int du = corner == 1 || corner == 2 ? 1 : -1, dv = corner >= 2 ? 1 : -1;
 					float[] point = { modifier.X, modifier.Y, modifier.Z }, normal = new float[3];
-					point[face.axis] += face.sign * half[face.axis];
-					point[face.u] += du * half[face.u];
-					point[face.v] += dv * half[face.v];
-					normal[face.axis] = face.sign;
+					point[axis] += sign * half[axis];
+					point[u] += du * half[u];
+					point[v] += dv * half[v];
+					normal[axis] = sign;
 					coordinates.AddRange(point);
 					normals.AddRange(normal);
 					textures.Add(du > 0 ? 1 : 0);

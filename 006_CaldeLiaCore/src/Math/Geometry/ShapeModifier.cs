@@ -19,8 +19,19 @@ namespace CaldeLia.Math.Geometry {
 			Faces = faces;
 		}
 
+		/// <summary>
+		/// x of the shape's center
+		/// </summary>
 		public float X { get; }
+
+		/// <summary>
+		/// y of the shape's center
+		/// </summary>
 		public float Y { get; }
+
+		/// <summary>
+		/// z of the shape's center
+		/// </summary>
 		public float Z { get; }
 
 		/// <summary>

@@ -11,17 +11,38 @@ namespace CaldeLia.Math.Helpers {
 		/// offset of a single direction (north is +y); none and center give no offset
 		/// </summary>
 		public static void GetOffset(this Direction2 direction, out int dx, out int dy, int distance = 1) {
-			(dx, dy) = direction switch {
-				Direction2.North => (0, distance),
-				Direction2.East => (distance, 0),
-				Direction2.South => (0, -distance),
-				Direction2.West => (-distance, 0),
-				Direction2.NorthEast => (distance, distance),
-				Direction2.NorthWest => (-distance, distance),
-				Direction2.SouthEast => (distance, -distance),
-				Direction2.SouthWest => (-distance, -distance),
-				_ => (0, 0)
-			};
+			dx = 0;
+			dy = 0;
+			switch(direction) {
+				case Direction2.North:
+					dy = distance;
+					break;
+				case Direction2.East:
+					dx = distance;
+					break;
+				case Direction2.South:
+					dy = -distance;
+					break;
+				case Direction2.West:
+					dx = -distance;
+					break;
+				case Direction2.NorthEast:
+					dx = distance;
+					dy = distance;
+					break;
+				case Direction2.NorthWest:
+					dx = -distance;
+					dy = distance;
+					break;
+				case Direction2.SouthEast:
+					dx = distance;
+					dy = -distance;
+					break;
+				case Direction2.SouthWest:
+					dx = -distance;
+					dy = -distance;
+					break;
+			}
 		}
 
 		/// <summary>

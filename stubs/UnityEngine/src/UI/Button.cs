@@ -6,7 +6,6 @@ namespace UnityEngine.UI {
     /// <summary>
     /// ui button; a click invokes onClick
     /// </summary>
-    [RequireComponent(typeof(RectTransform))]
     public class Button : MonoBehaviour {
 
         public class ButtonClickedEvent : UnityEvent {

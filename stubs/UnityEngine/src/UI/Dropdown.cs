@@ -6,7 +6,6 @@ namespace UnityEngine.UI {
     /// <summary>
     /// ui dropdown; a selection invokes onValueChanged with its index
     /// </summary>
-    [RequireComponent(typeof(RectTransform))]
     public class Dropdown : MonoBehaviour {
 
         public class DropdownEvent : UnityEvent<int> {

@@ -6,7 +6,6 @@ namespace UnityEngine.UI {
     /// <summary>
     /// ui input field; typing invokes onValueChange, finishing invokes onEndEdit, each with the text
     /// </summary>
-    [RequireComponent(typeof(RectTransform))]
     public class InputField : MonoBehaviour {
 
         public class SubmitEvent : UnityEvent<string> {

@@ -6,7 +6,6 @@ namespace UnityEngine.UI {
     /// <summary>
     /// text of a ui object; a new content in the scene is printed as "path: content"
     /// </summary>
-    [RequireComponent(typeof(RectTransform))]
     public class Text : MonoBehaviour {
         string content = "";
 
