@@ -1,7 +1,7 @@
 using System;
-using System.Linq;
 using CaldeLia.Unity.Input.Touches.Gestures;
 using UnityEngine;
+using static CaldeLia.Unity.Input.Touches.Example.GestureInput;
 
 namespace CaldeLia.Unity.Input.Touches.Example {
 
@@ -39,20 +39,6 @@ namespace CaldeLia.Unity.Input.Touches.Example {
             Frame(new Vector2(100, 100));
             Frame(new Vector2(120, 100));
             Frame();
-        }
-
-        /// <summary>
-        /// one frame with these fingers down (Began when new, else Moved); no fingers lifts the
-        /// fingers down for one frame (Ended), then runs a frame without touches
-        /// </summary>
-        static void Frame(params Vector2[] fingers) {
-            Touch[] last = UnityEngine.Input.touches;
-            if(fingers.Length == 0) {
-                UnityEngine.Input.touches = last.Select(t => new Touch { position = t.position, phase = TouchPhase.Ended }).ToArray();
-                Engine.Frame();
-            }
-            UnityEngine.Input.touches = fingers.Select((p, i) => new Touch { position = p, phase = i < last.Length ? TouchPhase.Moved : TouchPhase.Began }).ToArray();
-            Engine.Frame();
         }
     }
 }

@@ -15,7 +15,6 @@ namespace CaveGameHost {
     /// </summary>
     public class CaveHost {
         const float frame = 1f / 30;
-        Touch[] fingers = new Touch[0];
 
         /// <summary>
         /// whether frames keep to real time, as the engine's do; tests run them at once
@@ -137,19 +136,14 @@ namespace CaveGameHost {
         /// one frame with these fingers down; with none, the fingers down are lifted for one frame
         /// </summary>
         void Touch(Vector2[] points) {
-            if (points.Length == 0) {
-                Input.touches = fingers.Select(f => new Touch { position = f.position, phase = TouchPhase.Ended }).ToArray();
-                fingers = new Touch[0];
-            }
-            else {
-                fingers = points.Select((p, i) => new Touch { position = p, phase = i < fingers.Length ? TouchPhase.Moved : TouchPhase.Began }).ToArray();
-                Input.touches = fingers;
-            }
+            Input.SetTouches(points);
             Step();
-            Input.touches = fingers;
         }
 
-        static GameObject Hero() {
+        /// <summary>
+        /// the hero of the level
+        /// </summary>
+        public static GameObject Hero() {
             return Locate("/game/cave").GetComponentsInChildren<HeroBehavior>().First().gameObject;
         }
 

@@ -2,7 +2,8 @@ using System.Collections.Generic;
 using CaldeLia.Unity.Input.Touches.Gestures;
 using UnityEngine;
 using Xunit;
-using static CaldeLia.Unity.Input.Touches.Tests.TouchInput;
+using CaldeLia.Unity.Input.Touches.Example;
+using static CaldeLia.Unity.Input.Touches.Example.GestureInput;
 
 namespace CaldeLia.Unity.Input.Touches.Tests {
 
@@ -15,7 +16,7 @@ namespace CaldeLia.Unity.Input.Touches.Tests {
 
         public TouchManagerTests() {
             Engine.Reset();
-            manager = new GameObject("input", typeof(TouchInput)).GetComponent<TouchInput>().Manager;
+            manager = new GameObject("input", typeof(GestureInput)).GetComponent<GestureInput>().Manager;
         }
 
         void AddRotation() {

@@ -20,7 +20,7 @@ namespace CaveGame.Tests {
 
         static CaveCamera Cam => Find<CaveCamera>("/game/camera");
         static Help Help => Find<Help>("/game/Canvas/help");
-        static GameObject Hero => CaveHost.Locate("/game/cave").GetComponentsInChildren<HeroBehavior>().First().gameObject;
+        static GameObject Hero => CaveHost.Hero();
         static Transform Head => Hero.transform.Find(CaveScene.HeadPath);
         static int CaveWidth => Find<Cave>("/game/cave").Map.Width;
         static float Bar(string name) => Find<RectTransform>("/game/Canvas/HUD/" + name + "/Foreground").sizeDelta.x;

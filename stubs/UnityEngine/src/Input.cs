@@ -1,10 +1,12 @@
 // stand-in for the Unity engine: input the host sets before a frame
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine {
 
     /// <summary>
-    /// input state; the host sets touches, scroll, keys and mouse buttons, which stay until it changes them
+    /// input state; the host sets touches, scroll, keys and mouse buttons, which stay until it changes them,
+    /// but for ended touches, which are gone after their frame
     /// </summary>
     public static class Input {
         static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
@@ -12,7 +14,7 @@ namespace UnityEngine {
         static readonly HashSet<int> buttons = new HashSet<int>();
         static readonly HashSet<int> lastbuttons = new HashSet<int>();
 
-        public static Touch[] touches { get; set; } = new Touch[0];
+        public static Touch[] touches { get; private set; } = new Touch[0];
 
         public static Vector2 mouseScrollDelta { get; set; }
 
@@ -38,6 +40,15 @@ namespace UnityEngine {
         }
 
         /// <summary>
+        /// puts these fingers down (Began when new, else Moved); with none, lifts the fingers down (Ended) (for the host)
+        /// </summary>
+        public static void SetTouches(params Vector2[] points) {
+            Touch[] last = touches;
+            touches = points.Length == 0 ? last.Select(t => new Touch { position = t.position, phase = TouchPhase.Ended }).ToArray()
+                : points.Select((p, i) => new Touch { position = p, phase = i < last.Length ? TouchPhase.Moved : TouchPhase.Began }).ToArray();
+        }
+
+        /// <summary>
         /// holds or releases a mouse button (for the host)
         /// </summary>
         public static void SetMouseButton(int button, bool held) {
@@ -47,6 +58,7 @@ namespace UnityEngine {
         }
 
         internal static void EndFrame() {
+            touches = touches.Where(t => t.phase != TouchPhase.Ended).ToArray();
             lastkeys.Clear();
             lastkeys.UnionWith(keys);
             lastbuttons.Clear();
