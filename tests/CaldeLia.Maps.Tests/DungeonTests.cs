@@ -40,9 +40,11 @@ public class DungeonTests {
 		return map;
 	}
 
-	[Fact]
-	public void MazeGenerator_CarvesConnectedMazeWithWalledEvenBorder() {
-		DungeonMap maze = new MazeGenerator(new XORShift64RNG(3)).Generate(20, 14, 0.3f);
+	[Theory]
+	[InlineData(3)]
+	[InlineData(85000000000)]  // draws the last column and row as start
+	public void MazeGenerator_CarvesConnectedMazeWithWalledEvenBorder(long seed) {
+		DungeonMap maze = new MazeGenerator(new XORShift64RNG(seed)).Generate(20, 14, 0.3f);
 		foreach(var c in maze.Cells()) {
 			bool odd = (c.X & 1) == 1 && (c.Y & 1) == 1 && c.X < 19 && c.Y < 13;
 			bool even = (c.X & 1) == 0 && (c.Y & 1) == 0;
@@ -139,6 +141,11 @@ public class DungeonTests {
 		Assert.True(map.HasExit(room, e => false));
 		map[3, 2] = new WallCell();
 		Assert.False(map.HasExit(room, e => false));
+		room.AddCell(4, 2);  // on the border
+		Assert.False(map.HasExit(room, e => false));
+		CellArea besidenull = new CellArea();
+		besidenull.AddCell(3, 2);
+		Assert.True(map.HasExit(besidenull, e => false));
 	}
 
 	[Fact]

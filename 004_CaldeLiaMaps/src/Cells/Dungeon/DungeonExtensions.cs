@@ -62,18 +62,18 @@ namespace CaldeLia.Maps.Cells.Dungeon {
         /// </summary>
         public static bool HasExit(this Map<DungeonCell> dungeon, CellArea area, Func<MapEntity, bool> doorpredicate) {
             foreach(Vector2i cell in area.Cells) {
-                // Neighbour lookups below index the map directly, without a validity check.
+                // Neighbours outside the map or holding no cell are not floor.
                 if(dungeon[cell.X, cell.Y].Objects.Any(doorpredicate))
                     return true;
 
-                if(dungeon[cell.X + 1, cell.Y].Type == DungeonCellType.Floor)
+                if(dungeon.IsValid(cell.X + 1, cell.Y) && dungeon[cell.X + 1, cell.Y]?.Type == DungeonCellType.Floor)
                     return true;
-                if(dungeon[cell.X - 1, cell.Y].Type == DungeonCellType.Floor)
+                if(dungeon.IsValid(cell.X - 1, cell.Y) && dungeon[cell.X - 1, cell.Y]?.Type == DungeonCellType.Floor)
                     return true;
 
-                if(dungeon[cell.X, cell.Y + 1].Type == DungeonCellType.Floor)
+                if(dungeon.IsValid(cell.X, cell.Y + 1) && dungeon[cell.X, cell.Y + 1]?.Type == DungeonCellType.Floor)
                     return true;
-                if(dungeon[cell.X, cell.Y - 1].Type == DungeonCellType.Floor)
+                if(dungeon.IsValid(cell.X, cell.Y - 1) && dungeon[cell.X, cell.Y - 1]?.Type == DungeonCellType.Floor)
                     return true;
             }
 

@@ -169,12 +169,12 @@ namespace CaldeLia.Maps.Generators.Dungeon {
 						case Direction2.East:
 							cell.Location = new Vector2i(walllocation.X + 1, walllocation.Y);
 							break;
-						// When free space lies on two opposite sides, no location is set and
-						// Location keeps its default value.
+						// When free space lies on more than one side, there is no single location
+						// and the wall is no candidate.
 						case northsouth:
-							break;
 						case eastwest:
-							break;
+						default:
+							continue;
 					}
 					cell.Probability = parameters.DungeonMaskCreator?.CreateOdds(cell.Location.X, cell.Location.Y, map.Width, map.Height) ?? 1;
 					continuationlocations.Add(cell);
@@ -258,13 +258,14 @@ namespace CaldeLia.Maps.Generators.Dungeon {
 
 			int lost = -1;
 			// Repeats until a pass removes nothing. Removing a room that holds door objects lowers
-			// its exit count as it goes.
+			// the exit count of the rooms those doors lead to.
 			while(lost != 0) {
 				lost = 0;
 				foreach(CellArea invalidroom in map.Areas.Where(a => a.ExitCount == 0 && a.Cells.Count() <= 5).ToArray()) {
 					foreach(Vector2i cell in invalidroom.Cells) {
 						if(map[cell.X, cell.Y].Objects.Any())
-							--invalidroom.ExitCount;
+							foreach(CellArea neighbour in cell.GetSurroundingsWithDirection(1).Select(n => map.GetArea(n.Item2.X, n.Item2.Y)).Where(a => a != null && a != invalidroom).Distinct())
+								--neighbour.ExitCount;
 						map[cell.X, cell.Y] = new WallCell();
 						++destroyed;
 					}

@@ -35,8 +35,8 @@ namespace CaldeLia.Maps.Generators.Dungeon {
 			PrepareEmptyMap(map);
 
 			// The start cell is forced to odd coordinates, because in this grid only odd cells are
-			// ever left open.
-			cellstack.Add(new TrackerCell(1 + ((rng.NextInt(map.Width - 1) >> 1) << 1), 1 + ((rng.NextInt(map.Height - 1) >> 1) << 1), (Direction2)(1 << rng.NextInt(4))));
+			// ever left open, and kept off the last row and column, which an even size walls.
+			cellstack.Add(new TrackerCell(1 + ((rng.NextInt((map.Width - 1) & ~1) >> 1) << 1), 1 + ((rng.NextInt((map.Height - 1) & ~1) >> 1) << 1), (Direction2)(1 << rng.NextInt(4))));
 
 			int d;
 			while(cellstack.Count > 0) {
