@@ -32,11 +32,12 @@ public class HighscoreBehavior : MonoBehaviour {
 
         lock(getscorelock)
         {
-            // The lock keeps a second fetch thread from starting while one is still alive.
+            // The lock keeps a second fetch thread from starting while one is still alive; a
+            // thread still alive keeps running.
+            getscoresrunning = true;
             if (getscorethread == null)
             {
                 getscorethread = new Thread(GetHighScores) { IsBackground = true };
-                getscoresrunning = true;
                 getscorethread.Start();
             }
         }
@@ -63,7 +64,6 @@ public class HighscoreBehavior : MonoBehaviour {
 
     void GetHighScores()
     {
-        getscoresrunning = true;
         while(true)
         {
             if (scores == null)

@@ -75,6 +75,11 @@ namespace CaveGame.Tests {
             Play("send /game SetName Ann");
             WaitFor(() => TextOf("/game/Canvas/MainMenu/Highscores/Entry0/Name") == "Highest");
             Assert.Equal("100000", TextOf("/game/Canvas/MainMenu/Highscores/Entry0/Coins"));
+
+            // hidden and shown again while the fetch pauses, the list keeps refreshing
+            Play("active /game/Canvas/MainMenu/Highscores false", "active /game/Canvas/MainMenu/Highscores true");
+            new ShiftAltGServiceClient(ServiceAddress).SubmitScore(1, DateTime.Now, "Higher", 9, 200000, 0, 3);
+            WaitFor(() => TextOf("/game/Canvas/MainMenu/Highscores/Entry0/Name") == "Higher");
         }
 
         [Fact]
