@@ -32,17 +32,13 @@ namespace CaldeLia.Unity {
                     Debug.Log(builder.ToString());
                     break;
                 case MessageType.Warning:
-                    // The label reads "Info" for warnings as well; only the colour and the log
-                    // method set the severity.
-                    builder.AppendLine("<color=#ffa000ff>" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " - Info: " + message + "</color>");
+                    builder.AppendLine("<color=#ffa000ff>" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " - Warning: " + message + "</color>");
                     if(!string.IsNullOrEmpty(details))
                         builder.Append("<color=#804000ff>" + details + "</color>");
                     Debug.LogWarning(builder.ToString());
                     break;
                 case MessageType.Error:
-                    // Errors also carry the "Info" label; Debug.LogError is what marks the entry
-                    // as an error in the console.
-                    builder.AppendLine("<color=red>" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " - Info: " + message + "</color>");
+                    builder.AppendLine("<color=red>" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " - Error: " + message + "</color>");
                     if(!string.IsNullOrEmpty(details))
                         builder.Append("<color=#800000ff>" + details + "</color>");
                     Debug.LogError(builder.ToString());

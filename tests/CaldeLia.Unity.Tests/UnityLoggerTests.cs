@@ -32,8 +32,9 @@ namespace CaldeLia.Unity.Tests {
 
             Assert.Matches(@"^<color=black>\d{4}-\d\d-\d\d \d\d:\d\d:\d\d - Info: started</color>\r?\n<color=grey>level 1</color>\r?\n", output);
             Assert.Contains("Warning: <color=#ffa000ff>", output);
-            Assert.Contains(" - Info: slow</color>", output);
+            Assert.Contains(" - Warning: slow</color>", output);
             Assert.Contains("Error: <color=red>", output);
+            Assert.Contains(" - Error: failed</color>", output);
             Assert.Contains("<color=#800000ff>System.InvalidOperationException: no service</color>", output);
         }
 

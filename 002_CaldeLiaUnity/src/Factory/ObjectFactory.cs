@@ -29,9 +29,8 @@ namespace CaldeLia.Unity.Factory {
         /// </summary>
         /// <param name="key">key of object to destroy</param>
         public void Destroy(string key) {
-            // Get creates the instance if none exists, so destroying an uncreated key instantiates
-            // it first and then destroys it.
-            GameObject @object = Get(key);
+            // Only an instance already created is destroyed; none is created for this.
+            GameObject @object = GetEntry(key)?.Instance;
             if(@object == null) {
                 Logger.Warning(this, "No instance of '"+key+"' found to be destroyed");
                 return;
