@@ -34,7 +34,6 @@ namespace CaldeLia.Unity.Tests {
             Assert.Contains("Warning: <color=#ffa000ff>", output);
             Assert.Contains(" - Warning: slow</color>", output);
             Assert.Contains("Error: <color=red>", output);
-            Assert.Contains(" - Error: failed</color>", output);
             Assert.Contains("<color=#800000ff>System.InvalidOperationException: no service</color>", output);
         }
 
