@@ -46,17 +46,13 @@ namespace CaldeLia.ShiftAltG.Data.Service {
                         return JSON.Read<T>(result);
                     } catch(Exception e) {
                         Logger.Error(this, "Error reading response", e);
-                        T response = new T();
-                        response.Code = ResponseCode.Failed;
-                        return response;
+                        return new T { Code = ResponseCode.Failed };
                     }
                 }
             }
             catch (Exception e) {
                 Logger.Error(this, "Error requesting data from server", e);
-                T response = new T();
-                response.Code = ResponseCode.Failed;
-                return response;
+                return new T { Code = ResponseCode.Failed };
             }
         }
 
@@ -66,7 +62,7 @@ namespace CaldeLia.ShiftAltG.Data.Service {
         /// <param name="version">version of highscores to retrieve</param>
         /// <returns></returns>
         public HighscoresResponse GetHighscores(int version) {
-            return Request<HighscoresResponse>("/scores", new GetHighscoresRequest {Version = version});
+            return Request<HighscoresResponse>(ServicePaths.GetHighscores, new GetHighscoresRequest {Version = version});
         }
 
         IEnumerable<byte> CreateKey(Score score) {
@@ -90,7 +86,7 @@ namespace CaldeLia.ShiftAltG.Data.Service {
             SubmitScoreRequest request = new SubmitScoreRequest{Score = new Score{Version=version, Date=date, Name=name, Level=level, Coins=coins, Moves=moves}};
             SignatureCreator creator = new SignatureCreator(CreateKey(request.Score).ToArray());
             request.Signature = creator.CreateSignature(request.Score);
-            return Request<ServerResponse>("/scores/submit", request);
+            return Request<ServerResponse>(ServicePaths.SubmitScore, request);
         }
 
     }
