@@ -68,10 +68,10 @@ public class HighscoreBehavior : MonoBehaviour {
         {
             if (scores == null)
             {
-                HighscoresResponse spores = serviceclient.GetHighscores(version);
-                // A nonzero code retries at once, with no pause.
-                if (spores.Code != 0) continue;
-                scores = spores.Scores;
+                HighscoresResponse response = serviceclient.GetHighscores(version);
+                // Any code but Success retries at once, with no pause.
+                if (response.Code != ResponseCode.Success) continue;
+                scores = response.Scores;
                 Thread.Sleep(5000);
             }
             else Thread.Sleep(500);
