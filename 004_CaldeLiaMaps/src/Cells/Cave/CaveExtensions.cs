@@ -82,15 +82,15 @@ namespace CaldeLia.Maps.Cells.Cave {
 					// depend on scan order.
 					newmap = new Map<bool>(map.Width, map.Height);
 					foreach (Math.Vector2i cell in map.Cells()) {
-						Math.Direction2 classification = floorclass.Classify(map, cell.X, cell.Y, false);
-						Math.Direction2 classification2 = wallclass.Classify(map, cell.X, cell.Y, false);
+						Math.Direction2 floorclassification = floorclass.Classify(map, cell.X, cell.Y, false);
+						Math.Direction2 wallclassification = wallclass.Classify(map, cell.X, cell.Y, false);
 						// Open cells with three or more wall neighbours close, and walls with
 						// three or more open neighbours open.
-						if (map[cell.X, cell.Y] && Math.MathCore.NumberOfSetBits((int)classification2) >= 3) {
+						if (map[cell.X, cell.Y] && Math.MathCore.NumberOfSetBits((int)wallclassification) >= 3) {
 							newmap[cell.X, cell.Y] = false;
 							changes = true;
 							anychanges = true;
-						} else if (!map[cell.X, cell.Y] && Math.MathCore.NumberOfSetBits((int)classification) >= 3) {
+						} else if (!map[cell.X, cell.Y] && Math.MathCore.NumberOfSetBits((int)floorclassification) >= 3) {
 							newmap[cell.X, cell.Y] = true;
 							changes = true;
 							anychanges = true;

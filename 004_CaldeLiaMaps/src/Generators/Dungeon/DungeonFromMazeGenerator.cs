@@ -178,8 +178,8 @@ namespace CaldeLia.Maps.Generators.Dungeon {
 					// HasExternAreaInDirection must have confirmed such floor exists, or the walk
 					// leaves the map.
 					if(map[x, y].Type == DungeonCellType.Floor) {
-						Direction2 classifier = wallclassifier.Classify(map, x - dx, y - dy);
-						if((classifier & (Direction2.Up | Direction2.Down)) == (Direction2.Up | Direction2.Down) || (classifier & (Direction2.Right | Direction2.Left)) == (Direction2.Right | Direction2.Left))
+						Direction2 classification = wallclassifier.Classify(map, x - dx, y - dy);
+						if((classification & (Direction2.Up | Direction2.Down)) == (Direction2.Up | Direction2.Down) || (classification & (Direction2.Right | Direction2.Left)) == (Direction2.Right | Direction2.Left))
 							SetDoor(map, x - dx, y - dy);
 						return;
 					}
@@ -202,7 +202,7 @@ namespace CaldeLia.Maps.Generators.Dungeon {
 				if(!map.IsValid(x, y))
 					return false;
 				DungeonCell cell = map[x, y];
-				if(cell.Type == DungeonCellType.Floor && ((FloorCell)cell).Objects.Any(o => doorpredicate(o)))
+				if(cell.Type == DungeonCellType.Floor && cell.Objects.Any(o => doorpredicate(o)))
 					return false;
 				// A wall cell that touches outside floor sideways is rejected, so an opening is
 				// never carved along a corridor and merged with it over its length.
@@ -249,8 +249,8 @@ namespace CaldeLia.Maps.Generators.Dungeon {
 			CreateSplitLine(map, location.X, location.Y, -dx, -dy, areacells);
 			// The split cell is left as a door so the two halves stay connected.
 			SetDoor(map, location.X, location.Y);
-			Direction2 classifier = wallclassifier.Classify(map, location.X, location.Y);
-			if((classifier & (Direction2.Up | Direction2.Down)) != (Direction2.Up | Direction2.Down) && (classifier & (Direction2.Right | Direction2.Left)) != (Direction2.Right | Direction2.Left))
+			Direction2 classification = wallclassifier.Classify(map, location.X, location.Y);
+			if((classification & (Direction2.Up | Direction2.Down)) != (Direction2.Up | Direction2.Down) && (classification & (Direction2.Right | Direction2.Left)) != (Direction2.Right | Direction2.Left))
 				throw new DungeonGeneratorException(map, "Invalid door after split");
 
 			// add the door cell to every split area adjacent to it
@@ -357,10 +357,8 @@ namespace CaldeLia.Maps.Generators.Dungeon {
 		SplitLocation DetermineSplit(DungeonMap map, CellArea area) {
 			List<SplitLocation> locations = new List<SplitLocation>();
 			foreach(Vector2i cell in area.Cells) {
-				// These names are reversed relative to the offsets (-1 is called right);
-				// SplitLocation receives them in this order.
-				int right = GetDistanceToWall(map, cell.X, cell.Y, -1, 0, area);
-				int left = GetDistanceToWall(map, cell.X, cell.Y, 1, 0, area);
+				int left = GetDistanceToWall(map, cell.X, cell.Y, -1, 0, area);
+				int right = GetDistanceToWall(map, cell.X, cell.Y, 1, 0, area);
 				int up = GetDistanceToWall(map, cell.X, cell.Y, 0, 1, area);
 				int down = GetDistanceToWall(map, cell.X, cell.Y, 0, -1, area);
 				// A cut needs more than two floor cells on each side, so each half is at least a

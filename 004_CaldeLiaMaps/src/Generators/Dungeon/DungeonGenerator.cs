@@ -19,7 +19,7 @@ namespace CaldeLia.Maps.Generators.Dungeon {
 	/// map generator for creating dungeons
 	/// </summary>
 	public class DungeonGenerator {
-		readonly System.Func<int, int, MapEntity> doorcreator;
+		readonly Func<int, int, MapEntity> doorcreator;
 
 		readonly CellClassifier<DungeonCell> wallclassifier = new CellClassifier<DungeonCell>(cell => cell is WallCell);
 		readonly CellClassifier<DungeonCell> nullclassifier = new CellClassifier<DungeonCell>(cell => cell == null);
@@ -34,7 +34,7 @@ namespace CaldeLia.Maps.Generators.Dungeon {
 		/// Creates an instance of the <see cref="DungeonGenerator"/> class.
 		/// </summary>
 		/// <param name="doorcreator"></param>
-		public DungeonGenerator(System.Func<int, int, MapEntity> doorcreator) {
+		public DungeonGenerator(Func<int, int, MapEntity> doorcreator) {
 			this.doorcreator = doorcreator;
 		}
 
@@ -133,13 +133,13 @@ namespace CaldeLia.Maps.Generators.Dungeon {
 				// on the far side.
 				foreach(Vector2i wall in wallcells) {
 					Direction2 direction = wallclassifier.Classify(map, wall.X, wall.Y, true);
-					if(((int)direction & 32) == 32 && ((int)direction & 1) == 0 && map[wall.X,wall.Y+1] == null && !(map[wall.X,wall.Y-1] is FloorCell)) 
+					if((direction & Direction2.NorthWest) == Direction2.NorthWest && (direction & Direction2.North) == 0 && map[wall.X,wall.Y+1] == null && !(map[wall.X,wall.Y-1] is FloorCell)) 
 						map[wall.X,wall.Y+1] = new WallCell();
-					if(((int)direction & 16) == 16 && ((int)direction & 1) == 0 && map[wall.X, wall.Y + 1] == null && !(map[wall.X, wall.Y - 1] is FloorCell))
+					if((direction & Direction2.NorthEast) == Direction2.NorthEast && (direction & Direction2.North) == 0 && map[wall.X, wall.Y + 1] == null && !(map[wall.X, wall.Y - 1] is FloorCell))
 						map[wall.X, wall.Y + 1] = new WallCell();
-					if(((int)direction & 128) == 128 && ((int)direction & 4) == 0 && map[wall.X, wall.Y - 1] == null && !(map[wall.X, wall.Y + 1] is FloorCell))
+					if((direction & Direction2.SouthWest) == Direction2.SouthWest && (direction & Direction2.South) == 0 && map[wall.X, wall.Y - 1] == null && !(map[wall.X, wall.Y + 1] is FloorCell))
 						map[wall.X, wall.Y - 1] = new WallCell();
-					if(((int)direction & 64) == 64 && ((int)direction & 4) == 0 && map[wall.X, wall.Y - 1] == null && !(map[wall.X, wall.Y + 1] is FloorCell))
+					if((direction & Direction2.SouthEast) == Direction2.SouthEast && (direction & Direction2.South) == 0 && map[wall.X, wall.Y - 1] == null && !(map[wall.X, wall.Y + 1] is FloorCell))
 						map[wall.X, wall.Y - 1] = new WallCell();
 				}
 				float dice = rng.NextFloat();
@@ -194,9 +194,7 @@ namespace CaldeLia.Maps.Generators.Dungeon {
 				}
 				map.AddArea(room);
 
-				origin = parameters.DungeonMaskCreator == null ? 
-					(continuationlocations.Count == 0 ? null : continuationlocations.RandomItem(c=>c.Probability,rng)) 
-					: (continuationlocations.Count == 0 ? null : continuationlocations.RandomItem(c => c.Probability, rng));
+				origin = continuationlocations.Count == 0 ? null : continuationlocations.RandomItem(c => c.Probability, rng);
 			}
 
 			// This is the number of cells that rooms without exits may give up. With the default

@@ -38,7 +38,6 @@ namespace CaldeLia.Maps.Generators.Dungeon {
 			// ever left open, and kept off the last row and column, which an even size walls.
 			cellstack.Add(new TrackerCell(1 + ((rng.NextInt((map.Width - 1) & ~1) >> 1) << 1), 1 + ((rng.NextInt((map.Height - 1) & ~1) >> 1) << 1), (Direction2)(1 << rng.NextInt(4))));
 
-			int d;
 			while(cellstack.Count > 0) {
 				// Taking a random cell from the stack, rather than always the last one, mixes
 				// depth-first and breadth-first growth.
@@ -76,13 +75,13 @@ namespace CaldeLia.Maps.Generators.Dungeon {
 			// With an even size the last row or column would sit next to open cells, so it is
 			// closed off as a border.
 			if((width & 1) == 0) {
-				for(d = 0; d < height; ++d) {
+				for(int d = 0; d < height; ++d) {
 					map[width - 1, d] = new WallCell();
 				}
 			}
 
 			if((height & 1) == 0) {
-				for(d = 0; d < width; ++d) {
+				for(int d = 0; d < width; ++d) {
 					map[d, height - 1] = new WallCell();
 				}
 			}
