@@ -138,8 +138,7 @@ public class GameLogic : MonoBehaviour {
         actiontext.SetMessage("Level " + level);
         // The coins needed are 1.5 times the level rounded down, capped by the coins actually in
         // the cave; e.g. level 3 needs 4.
-        int coins = Math.Min((int)(level*1.5f), cave.Map.Cells().Count(c => cave.Map[c.X, c.Y].MapEntity is CoinObject));
-        NeededCoins = coins;
+        NeededCoins = Math.Min((int)(level*1.5f), cave.Map.Cells().Count(c => cave.Map[c.X, c.Y].MapEntity is CoinObject));
         actiontext.SetMessage("Collect " + NeededCoins + " coins to leave");
     }
 

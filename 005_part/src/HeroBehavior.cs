@@ -94,12 +94,12 @@ public class HeroBehavior : MonoBehaviour {
                 yield return part;
         }
 
-        BodyPart part2 = transform.GetComponent<BodyPart>();
+        BodyPart bodypart = transform.GetComponent<BodyPart>();
 
-        if(part2!=null)
+        if(bodypart!=null)
         {
-            part2.RegisterHero(this);
-            yield return part2.GetComponent<Rigidbody>();
+            bodypart.RegisterHero(this);
+            yield return bodypart.GetComponent<Rigidbody>();
         }
     }
 

@@ -12,7 +12,7 @@ using Xunit;
 namespace CaveGame.Tests {
 
     /// <summary>
-    /// issue 6: playing a level through the host's commands; the screen is 800 x 600, game time runs
+    /// playing a level through the host's commands; the screen is 800 x 600, game time runs
     /// 1.5 times wall time
     /// </summary>
     public class GamePlayTests : HostTest {
